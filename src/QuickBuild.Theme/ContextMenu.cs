@@ -1,0 +1,7 @@
+namespace QuickBuild.Theme
+{
+   public static class ContextMenu
+   {
+      public static string MenuItemStyleKey = "ContextMenuItemStyle";
+   }
+}

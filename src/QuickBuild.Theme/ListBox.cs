@@ -1,0 +1,7 @@
+namespace QuickBuild.Theme
+{
+   public static class ListBoxKeys
+   {
+      public const string ListBoxItemStyleKey = "StandardListBoxItemStyle";
+   }
+}

@@ -1,0 +1,7 @@
+namespace QuickBuild.Theme
+{
+   public static class Menu
+   {
+      public static string MenuItemStyleKey = "MenuItemStyle";
+   }
+}

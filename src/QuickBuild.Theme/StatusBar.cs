@@ -1,0 +1,7 @@
+namespace QuickBuild.Theme
+{
+    public static class StatusBar
+    {
+        public const string StatusBarItemStyleKey = "StatusBarItemStyle";
+    }
+}
