@@ -17,7 +17,7 @@ namespace QuickBuild.Theme.Interactions
    /// <summary>
    /// A list of <see cref="Microsoft.Xaml.Behaviors.TriggerBase"/>
    /// </summary>
-   public class Triggers : List<TriggerBase>
+   public class Triggers : List<Microsoft.Xaml.Behaviors.TriggerBase>
    {
       public Triggers()
       {
