@@ -47,5 +47,18 @@ namespace QuickBuild.Theme.Tests
          foreach( var path in merged.Keys.Append( "LightTheme.xaml" ) )
             Assert.Contains( Path.ChangeExtension( path, ".baml" ).ToLowerInvariant(), compiled );
       }
+
+      [Fact]
+      public void LightThemeMergesTheWindowChromeWithEveryHandlerHookedUp()
+      {
+         var chrome = MergedFromLightTheme()["Style/ChromeStyle.xaml"];
+         var style = chrome.Root.Elements( _wpf + "Style" ).Single( s => (string)s.Attribute( _x + "Key" ) == "ChromeWindowStyle" );
+         Assert.Equal( "Window", (string)style.Attribute( "TargetType" ) );
+
+         var hooks = style.Descendants().SelectMany( e => e.Attributes() ).Select( a => a.Name.LocalName + "=" + a.Value )
+            .Concat( style.Elements( _wpf + "EventSetter" ).Select( e => e.Attribute( "Event" ).Value + "=" + e.Attribute( "Handler" ).Value ) );
+         Assert.Subset( hooks.ToHashSet(), new HashSet<string> { "Loaded=WindowLoaded", "MouseLeftButtonDown=IconMouseLeftButtonDown", "MouseUp=IconMouseUp",
+            "Click=MinButtonClick", "Click=MaxButtonClick", "Click=CloseButtonClick" } );
+      }
    }
 }

@@ -6,7 +6,7 @@ using System.Windows.Input;
 
 namespace QuickBuild.Theme.Style
 {
-   public class ChromeStyle : ResourceDictionary
+   public partial class ChromeStyle : ResourceDictionary
    {
       void IconMouseLeftButtonDown( Object sender, MouseButtonEventArgs e )
       {
