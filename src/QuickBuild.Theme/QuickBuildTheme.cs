@@ -36,7 +36,7 @@ namespace QuickBuild.Theme
       {
          foreach( ResourceDictionary mdm in md.MergedDictionaries )
          {
-            if( !_indirections.Contains( mdm.Source ) )
+            if( mdm.Source == null || !_indirections.Contains( mdm.Source ) )
             {
                _indirections.Add( mdm.Source );
                AppendResources( mdm, resources );

@@ -1,12 +1,15 @@
 // Stand-in for the Microsoft.Xaml.Behaviors.Wpf package, which is not served here: only what QuickBuild.Theme calls.
+using System;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 
 namespace Microsoft.Xaml.Behaviors
 {
-   public abstract class AttachableObject
+   public abstract class AttachableObject : Freezable
    {
+      protected override Freezable CreateInstanceCore() => (Freezable)Activator.CreateInstance( GetType() );
+
       protected DependencyObject AssociatedObject { get; private set; }
 
       internal void Attach( DependencyObject obj )

@@ -54,7 +54,7 @@ namespace QuickBuild.Theme.Interactions
          var dest = Interaction.GetBehaviors (d);
 
          foreach (var behavior in behaviors)
-             dest.Add(behavior);
+             dest.Add((Behavior)behavior.Clone());
       }
 
 
@@ -84,7 +84,7 @@ namespace QuickBuild.Theme.Interactions
          var dest = Interaction.GetTriggers(d);
 
          foreach (var trigger in triggers)
-             dest.Add(trigger);
+             dest.Add((Microsoft.Xaml.Behaviors.TriggerBase)trigger.Clone());
       }
    }
 }
