@@ -25,7 +25,7 @@ namespace QuickBuild.Theme.Interactions
          if( listBox.SelectionMode != SelectionMode.Single )
             return;
 
-         var item = listBox.SelectedItem; // has type object
+         var item = listBox.SelectedItem;
          if( item != null )
          {
             listBox.ScrollIntoView( item );
